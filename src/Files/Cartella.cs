@@ -30,8 +30,8 @@ namespace Zalmevo.Files
                                             } else { throw new DirectoryNotFoundException(); }
                                         }
                                         char driver = Informazioni.Root.Name[0];
-                                        string[] nomi = Informazioni.FullName.Replace(Root.Nome, string.Empty).Split(Etichette.cSlash[0]);
-                                        return new Percorso(driver, nomi, string.Empty, string.Empty, '\\');
+                                        string[] nomi = Informazioni.FullName.Substring(Root.Nome.Length).Split(Etichette.cSlash[0]);
+                                        return new Percorso(driver, nomi, string.Empty, string.Empty, Etichette.cSlash[0]);
                                     } }
         public bool Esiste { get { return Directory.Exists(Percorso.ToString()); } }
         /// <summary>
