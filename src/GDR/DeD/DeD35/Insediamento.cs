@@ -1625,9 +1625,8 @@ namespace Zalmevo.GDR.DeD.DeD35
                 /// </summary>
                 public string TiraIncontro()
                 {
-                    // Draws from 1 to Length-1, so index 0 is never chosen. A list with a single
-                    // entry asks Dado for a one-to-zero range.
-                    return this.Incontri[Dado.Tira(out _, 1, this.Incontri.Length - 1, 0)];
+                    // Draws one of 1..Length and takes 1 off, so every index can come up.
+                    return this.Incontri[Dado.Tira(out _, 1, this.Incontri.Length, -1)];
                 }
                 #endregion
 
@@ -2170,10 +2169,9 @@ namespace Zalmevo.GDR.DeD.DeD35
                 }
                 foreach (Tipo t in Tipi) {
                     if (nome.Trim().ToLower() == t.Nome.ToLower()) {
-                        // Only name, population range, NPC level modifier and limit are copied.
-                        // The NPC count and the power values fall back to the constructor's
-                        // defaults of 1 and 0.
-                        return new Tipo(t.Nome, t.MinAbitanti, t.MaxAbitanti, t.modPNGAltoLiv, t.LimiteEconomico);
+                        // Tipi builds new instances on every read, so the match itself is the
+                        // caller's own copy.
+                        return t;
                     }
                 }
                 throw new ArgumentOutOfRangeException();

@@ -22,6 +22,8 @@ namespace Zalmevo.GDR.DeD.DeD35.IncontriCasualiCittadini
             Load += Carica;
 
             btnTira.Click += Premi;
+
+            comboIncontroInsediamento.SelectedIndexChanged += Seleziona;
         }
 
         /// <summary>
@@ -51,6 +53,14 @@ namespace Zalmevo.GDR.DeD.DeD35.IncontriCasualiCittadini
             if (sender is Control)
             {
                 Premi((Control)sender);
+            }
+        }
+
+        void Seleziona(object sender, EventArgs e)
+        {
+            if (sender is Control)
+            {
+                Seleziona((Control)sender);
             }
         }
         #endregion Eventi
