@@ -376,17 +376,16 @@ namespace Zalmevo.GDR.DeD.DeD35
                 }
             }
             if (this.lstPNG.Count < this.Abitanti) {
-                // Appends one summary entry whose number is the missing count plus 32, followed by
-                // the lowered second item of Comune.sAltro. This happens before the count check
+                // Appends one summary entry: the missing count, a space and the lowered second item
+                // of Comune.sAltro, e.g. "260 altri". This happens before the count check
                 // below, so the list is never empty past this point when Abitanti is positive.
-                this.lstPNG.Add((this.Abitanti - lstPNG.Count + 32).ToString() + Comune.sAltro[1].ToLower());
+                this.lstPNG.Add((this.Abitanti - lstPNG.Count).ToString() + " " + Comune.sAltro[1].ToLower());
             }
             if (this.lstPNG.Count < 1) {
                 throw new EmptyArrayException();
             }
-            // After the summary entry above, the list length is always at least Abitanti whenever
-            // it was short, so i is never positive here unless the list already had at least
-            // Abitanti entries.
+            // The summary entry above adds a single line, so i is still positive when the list was
+            // short, and the 1st-level characters of each missing hundred are added below.
             i = this.Abitanti - this.lstPNG.Count;
             if (i > 0) {
                 // i/100 is integer division done before the conversion to double, so d is always a
@@ -528,8 +527,7 @@ namespace Zalmevo.GDR.DeD.DeD35
         {
             // Line layout: 0 is name, alignment, attribute, inhabitants and guard leader, split by
             // Etichette.cSlash[2]; 1 is the type; 2 is the legality; 3 is the NPCs. Later lines
-            // are districts starting with '>' (two lines each) or powers starting with '-'. The
-            // guard leader field is not read back and gets rolled again.
+            // are districts starting with '>' (two lines each) or powers starting with '-'.
             string[] baset = insediamento[0].Split(Etichette.cSlash[2]);
             string[] png = insediamento[3].Split(Etichette.cSlash[2]);
 
@@ -552,9 +550,9 @@ namespace Zalmevo.GDR.DeD.DeD35
                             insediamento[f] = insediamento[f].Substring(1);
                             // After the '-', a leading digit marks the primary power, followed by
                             // one separator character that is skipped as well. The last digit
-                            // found wins. A power without a digit also resets primario to 0,
-                            // because TryParse writes 0 when it fails.
-                            if (int.TryParse(insediamento[f][0].ToString(), out primario)) {
+                            // found wins.
+                            if (int.TryParse(insediamento[f][0].ToString(), out int indice)) {
+                                primario = indice;
                                 insediamento[f] = insediamento[f].Substring(2);
                             }
                             poteri.Add(PotereCentrale.Carica(insediamento[f]));
@@ -566,10 +564,14 @@ namespace Zalmevo.GDR.DeD.DeD35
             }
             // Goes through the full constructor. Setters check every field, and a null or invalid
             // field throws instead of being rerolled, except those the constructor fills when they
-            // are empty.
-            return new Insediamento(baset[0] , Tipo.Carica(insediamento[1]) , new Allineamento(baset[1]),
+            // are empty. The constructor rolls an empty attribute and the guard leader anew, so
+            // both are set back from the saved text.
+            var caricato = new Insediamento(baset[0] , Tipo.Carica(insediamento[1]) , new Allineamento(baset[1]),
                 baset[2], poteri.ToArray(), int.Parse(baset[3]), quartieri.ToArray(), Legalita.Carica(insediamento[2]),
                 png, primario);
+            caricato.Attributo = baset[2];
+            caricato.CapoGuardie = baset[4];
+            return caricato;
         }
         #endregion
 
@@ -741,13 +743,12 @@ namespace Zalmevo.GDR.DeD.DeD35
                     sb.Append(Etichette.cSlash[2]);
                 }
             }
-            sb.AppendLine();
             h = this.PoteriCentrali.Length;
             for (int f = 0; f < h; f++) {
-                // Every power is written with a '-' prefix on the same line as the previous one,
-                // with no line break in between. Only the primary one gets its index plus a
-                // separator, which Carica reads back as a single digit, so only indexes 0–9
-                // survive a round trip.
+                // Every power is written on its own line with a '-' prefix. Only the primary one
+                // gets its index plus a separator, which Carica reads back as a single digit, so
+                // only indexes 0–9 survive a round trip.
+                sb.AppendLine();
                 sb.Append(Etichette.cTrattini[0].ToString());
                 if (this.iPoterePrimario == f) {
                     sb.Append(iPoterePrimario.ToString() + Etichette.cSlash[2]);
@@ -1760,8 +1761,8 @@ namespace Zalmevo.GDR.DeD.DeD35
                 {
                     // Builds new instances on every access. Callers that keep the result get their
                     // own copies, and every lookup in setLimite or TiraPNG builds all eight
-                    // entries again. The last argument sets the number of powers, and iIncontro is
-                    // never set, so it is always 0.
+                    // entries again. The last argument sets the number of powers; none passes
+                    // incontri, so iIncontro is 0 for each.
                     return new Tipo[] {
                             new Tipo("Piccolo insediamento",  20,    80,     -3, new LimiteMonete(40),      1, -1, 1),
                             new Tipo("Borgo",                 81,    400,    -2, new LimiteMonete(100),     1, 0, 1),
@@ -1938,6 +1939,7 @@ namespace Zalmevo.GDR.DeD.DeD35
                 this.setLimite(limite);
                 this.ModPotereCentrale = modpoterecentrale;
                 this.NumPotereCentrale = numpoterecentrale;
+                this.iIncontro = incontri;
             }
 
             /// <summary>Imposta il limite monetario dell'insediamento</summary>
@@ -2115,32 +2117,33 @@ namespace Zalmevo.GDR.DeD.DeD35
                 {
                     // Fills the settlement with 1st-level characters per hundred inhabitants (91
                     // popolani, 5 combattenti, 3 esperti, 0.5 adepti and 0.5 aristocratici). Any
-                    // leftover becomes "Altro". These entries have no space before the level
-                    // number.
+                    // leftover becomes "Altro". These entries read like every other one, e.g.
+                    // "Popolano di livello 1".
                     int l = abitanti / 100;
+                    string a = " " + "Di livello".ToLower() + " " + 1.ToString();
 
                     int j = l*91;
                     for (int f = 0; f < j; f++)
                     {
-                        png.Add(Comune.sPopolano[0] + " Di livello" + 1.ToString());
+                        png.Add(Comune.sPopolano[0] + a);
                     }
                     j = l*5;
                     for (int f = 0; f < j; f++)
                     {
-                        png.Add(Comune.sCombattente[0] + " Di livello" + 1.ToString());
+                        png.Add(Comune.sCombattente[0] + a);
                     }
                     j = l*3;
                     for (int f = 0; f < j; f++)
                     {
-                        png.Add(Comune.sEsperto[0] + " Di livello" + 1.ToString());
+                        png.Add(Comune.sEsperto[0] + a);
                     }
 
                     double d = l*0.5;
                     // When l is odd, f < l*0.5 rounds up. For example l = 3 adds 2 adepti and 2
                     // aristocratici.
                     for (int f=0; f< d; f++) {
-                        png.Add(Comune.sAdepto[0] + " Di livello" + 1.ToString());
-                        png.Add(Comune.sAristocratico[0] + " Di livello" + 1.ToString());
+                        png.Add(Comune.sAdepto[0] + a);
+                        png.Add(Comune.sAristocratico[0] + a);
                     }
                     j = abitanti-png.Count;
                     if (j>0) {
@@ -2346,7 +2349,8 @@ namespace Zalmevo.GDR.DeD.DeD35
                         throw new ArgumentNullException();
                     }
                     string[] l = limite.Split(Etichette.cSlash[2]);
-                    return new LimiteMonete(double.Parse(l[0]), double.Parse(l[1]), double.Parse(l[2]));
+                    // ToString writes lower, average, upper; the constructor takes the average first.
+                    return new LimiteMonete(double.Parse(l[1]), double.Parse(l[0]), double.Parse(l[2]));
                 }
 
                 public override int GetHashCode()

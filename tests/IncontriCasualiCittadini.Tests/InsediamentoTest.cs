@@ -1,0 +1,90 @@
+using System.Linq;
+using Xunit;
+using Zalmevo;
+using Zalmevo.GDR.DeD;
+using Zalmevo.GDR.DeD.DeD35;
+
+namespace IncontriCasualiCittadini.Tests
+{
+    public class InsediamentoTest
+    {
+        [Fact]
+        public void Insediamento_OgniTipoSiGeneraESiRicarica()
+        {
+            foreach (Insediamento.Tipo t in Insediamento.Tipo.Tipi)
+            {
+                var i = new Insediamento(tipo: t);
+                Assert.Equal(i, Insediamento.Carica(i.ToString()));
+                Assert.Equal(t.NumPotereCentrale, i.PoteriCentrali.Length);
+                Assert.Equal(i.Abitanti / 1000 > 0 ? i.Abitanti / 1000 : 1, i.Quartieri.Length);
+            }
+        }
+
+        [Fact]
+        public void Carica_RestituisceCioCheToStringScrive()
+        {
+            var tipo = new Insediamento.Tipo("Piccola citt\u00e0", 5001, 12000, 2, new Insediamento.Tipo.LimiteMonete(6000, 1500, 15000), 2, 4, 2, 3);
+            var i = new Insediamento("Borgo franco", tipo, new Allineamento("Caotico buono"), abitanti: 5500, primario: 1);
+            i.Attributo = string.Empty;
+            i.CapoGuardie = "Capitano";
+
+            var caricato = Insediamento.Carica(i.ToString());
+            Assert.Equal(i, caricato);
+            Assert.Equal(1, caricato.iPoterePrimario);
+            Assert.Equal(string.Empty, caricato.Attributo);
+            Assert.Equal("Capitano", caricato.CapoGuardie);
+            Assert.Equal(3, caricato.TipoInsediamento.iIncontro);
+            Assert.Equal(i.modLegalit\u00e0, caricato.modLegalit\u00e0);
+            Assert.Equal(i.ToString(), caricato.ToString());
+
+            var limite = new Insediamento.Tipo.LimiteMonete(6000, 1500, 15000);
+            Assert.Equal(limite, Insediamento.Tipo.LimiteMonete.Carica(limite.ToString()));
+        }
+
+        [Fact]
+        public void PNG_VociDiRiempimentoEVoceRiassuntiva()
+        {
+            var i = new Insediamento(tipo: Insediamento.Tipo.Tipi[1], abitanti: 300, png: new[] { "Nessuno" });
+            i.setPNG(new[] { "Combattente di livello 8" });
+            // 1 + 2 + 4 + 8 characters, so 285 are missing.
+            Assert.Equal("Combattente di livello 1", i.PNG[14]);
+            Assert.Equal("285 altri", i.PNG[15]);
+
+            int abitanti = 1000;
+            string[] png = Insediamento.Tipo.Tipi[0].TiraPNG(ref abitanti);
+            Assert.Contains("Popolano di livello 1", png);
+            Assert.DoesNotContain(png, p => p.Contains("Di livello"));
+        }
+
+        [Fact]
+        public void Rango_SommaLeTabelleEIColpiDiStato()
+        {
+            var legale = new Allineamento(true, true);
+            Assert.Equal(15, new Insediamento.Legalita(ref legale, "Antico", "Nessuna", "Mai", "Molto forte", 0).Rango);
+            Assert.Equal(17, new Insediamento.Legalita(ref legale, "Antico", "Nessuna", "Mai", "Molto forte", -1).Rango);
+            Assert.Equal(12, new Insediamento.Legalita(ref legale, "Antico", "Nessuna", "Mai", "Molto forte", 2).Rango);
+            var caotico = new Allineamento(false, false);
+            Assert.Equal(-22, new Insediamento.Legalita(ref caotico, "Nessuno", "1/4", "Sempre", "Quasi nessuna", 4).Rango);
+        }
+
+        [Fact]
+        public void Tipo_MinimoOltreIlMassimoLancia()
+        {
+            Assert.Throws<MoreThisThatException>(() => new Insediamento.Tipo("Borgo", 400, 81));
+        }
+
+        [Fact]
+        public void Allineamento_LeggeEScriveINoveAllineamenti()
+        {
+            Assert.Equal("Legale buono", new Allineamento("Legale buono").ToString());
+            Assert.Equal("Neutrale puro", new Allineamento(null, null).ToString());
+            Assert.Equal("Caotico malvagio", new Allineamento("caos male").ToString());
+            Assert.Equal(new[] { "Neutrale", "Buono" }, new Allineamento(true, null).Elementi);
+            Assert.True(new Allineamento("Neutrale buono") == new Allineamento(true, null));
+            Assert.True(new Allineamento("Legale neutrale") == "Legale neutrale");
+            Assert.True(new Allineamento("Legale buono") != new Allineamento(true, false));
+            Assert.Throws<InvalidGoodEvilValueException>(() => new Allineamento("Legale rosso"));
+            Assert.Throws<InvalidLawChaosValueException>(() => new Allineamento("Verde buono"));
+        }
+    }
+}
