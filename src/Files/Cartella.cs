@@ -258,13 +258,14 @@ namespace Zalmevo.Files
             // then deleted.
             foreach(DirectoryInfo c in cartella.GetDirectories())
             {
-                new Cartella(c.FullName).Copia(Percorso.ToString() + Etichette.cSlash[0].ToString() + c.Name);
+                // The trailing separator keeps the subfolder's name when Crea trims the path.
+                new Cartella(c.FullName).Copia(Percorso.ToString() + c.Name + Percorso.Separatore);
             }
             foreach(FileInfo f in cartella.GetFiles())
             {
                 new myFile(f.FullName).Copia(this.Percorso.ToString() + Etichette.cSlash[0].ToString() + f.Name);
             }
-            cartella.Delete();
+            cartella.Delete(true);
             // A fresh DirectoryInfo is made so that the cached information reflects the merged
             // content.
             Informazioni = new DirectoryInfo(Informazioni.FullName);
