@@ -266,6 +266,8 @@ namespace Zalmevo.Percorsi
 					File = x.File;
 					Estensione = x.Estensione;
 					Separatore = x.Separatore;
+					Utente = x.Utente;
+					Password = x.Password;
 					return;
 				}
 			// Reached both when parsing fails and when it yields a different Percorso type.
@@ -504,14 +506,14 @@ namespace Zalmevo.Percorsi
 				{
 					return Uri.ToString() == ((Uri)indirizzo).ToString();
 				}
-				// Any Percorso, a PercorsoRete included, is matched here by its string form.
-				if (indirizzo is Percorso)
-				{
-					return base.ToString() == ((Percorso)indirizzo).ToString();
-				}
+				// A PercorsoRete is matched by its Uri; any other Percorso by its string form.
 				if (indirizzo is PercorsoRete)
 				{
 					return Uri.ToString() == ((PercorsoRete)indirizzo).Uri.ToString();
+				}
+				if (indirizzo is Percorso)
+				{
+					return base.ToString() == ((Percorso)indirizzo).ToString();
 				}
 			}
 			return false;
