@@ -370,7 +370,7 @@ namespace Zalmevo.Files
         /// Ottiene hash
         /// </summary>
         /// <returns>Un int</returns>
-        public override int GetHashCode() => base.GetHashCode();
+        public override int GetHashCode() => Percorso.GetHashCode();
     }
     public class DirectoryAlreadyExistException : ArgumentException
     {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Xunit;
@@ -49,6 +50,7 @@ namespace IncontriCasualiCittadini.Tests
             Assert.False(Directory.Exists(sRadice + "copia"));
             Assert.True(Cartella.Esistente(sRadice + "spostata" + s, out Cartella spostata));
             Assert.Equal(copia, spostata);
+            Assert.Single(new HashSet<Cartella> { copia, spostata });
             Assert.NotEqual(a, spostata);
 
             spostata.Pulisci();
