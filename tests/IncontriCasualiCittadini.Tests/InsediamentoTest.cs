@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 using Zalmevo;
@@ -37,6 +38,12 @@ namespace IncontriCasualiCittadini.Tests
             Assert.Equal(i.modLegalit\u00e0, caricato.modLegalit\u00e0);
             Assert.Equal(i.ToString(), caricato.ToString());
 
+            // Fewer districts than the inhabitants call for, and a primary power other than the first.
+            var poteri = new[] { new Insediamento.PotereCentrale(allineamento: new Allineamento(true, true)), new Insediamento.PotereCentrale(allineamento: new Allineamento(false, false)) };
+            var pochi = new Insediamento(tipo: tipo, poteri: poteri, abitanti: 5500, quartieri: new[] { i.Quartieri[0] }, png: new[] { "Nessuno" }, primario: 1);
+            Assert.Equal("Caotico malvagio", pochi.modLegalit\u00e0.Allineamento.ToString());
+            Assert.Equal(pochi, Insediamento.Carica(pochi.ToString()));
+
             var limite = new Insediamento.Tipo.LimiteMonete(6000, 1500, 15000);
             Assert.Equal(limite, Insediamento.Tipo.LimiteMonete.Carica(limite.ToString()));
         }
@@ -54,6 +61,19 @@ namespace IncontriCasualiCittadini.Tests
             string[] png = Insediamento.Tipo.Tipi[0].TiraPNG(ref abitanti);
             Assert.Contains("Popolano di livello 1", png);
             Assert.DoesNotContain(png, p => p.Contains("Di livello"));
+            // The rolled NPCs are fewer than 1000, so the fill tops them up to 1000 (one more
+            // when the odd hundreds round the adepti up).
+            Assert.InRange(abitanti, 1000, 1001);
+            Assert.Equal(abitanti, png.Length);
+
+            // The constructor keeps the rolled list as it is: within a class the levels only go
+            // down, while a second halving would go back up.
+            png = new Insediamento(tipo: Insediamento.Tipo.Tipi[0], abitanti: 50).PNG.Where(p => p.Contains(" di livello ")).ToArray();
+            for (int f = 1; f < png.Length; f++)
+            {
+                if (png[f].Split(' ')[0] == png[f - 1].Split(' ')[0])
+                    Assert.True(int.Parse(png[f].Split(' ').Last()) <= int.Parse(png[f - 1].Split(' ').Last()), png[f - 1] + ", " + png[f]);
+            }
         }
 
         [Fact]
@@ -85,6 +105,10 @@ namespace IncontriCasualiCittadini.Tests
             Assert.True(new Allineamento("Legale buono") != new Allineamento(true, false));
             Assert.Throws<InvalidGoodEvilValueException>(() => new Allineamento("Legale rosso"));
             Assert.Throws<InvalidLawChaosValueException>(() => new Allineamento("Verde buono"));
+            Assert.Equal("Legale buono", new Allineamento("Legali buoni").ToString());
+            Assert.Equal("Caotico neutrale", new Allineamento("Caotiche neutrali").ToString());
+            Assert.Equal("Neutrale malvagio", new Allineamento("Neutrali malvagi").ToString());
+            Assert.Single(new HashSet<Allineamento> { new Allineamento("Legale buono"), new Allineamento(true, true) });
         }
     }
 }

@@ -98,6 +98,8 @@ namespace Zalmevo.GDR.DeD
 			// Expects the law-chaos word, then a single space, then the good-evil word, e.g.
 			// "Legale buono". Further words are ignored.
 			String[] cmp = allineamento.Split(' ');
+			if (cmp.Length < 2)
+				throw new MissAxisComponentException();
 			setAllienamento(cmp[0], cmp[1]);
 		}
 		private void setAllienamento(String legge, String bene)
@@ -108,16 +110,20 @@ namespace Zalmevo.GDR.DeD
 			{
 				case "legge":
 				case "legale":
+				case "legali":
 				case "ordine":
 					Legge = true;
 					break;
 				case "neutrale":
+				case "neutrali":
 				case "puro":
 					Legge = null;
 					break;
 				case "caos":
 				case "caotico":
 				case "caotica":
+				case "caotici":
+				case "caotiche":
 					Legge = false;
 					break;
 				default:
@@ -148,7 +154,7 @@ namespace Zalmevo.GDR.DeD
 					throw new InvalidGoodEvilValueException(nameof(bene));
 			}
 		}
-		public override Int32 GetHashCode() => base.GetHashCode();
+		public override Int32 GetHashCode() => ToString().GetHashCode();
 		public override Boolean Equals(Object allineamento)
 		{
 			if (allineamento != null)

@@ -314,6 +314,7 @@ namespace Zalmevo.GDR.DeD.DeD35
             this.Attributo = attributo;
             this.CapoGuardie = TiraCapoGuardie();
             this.PoteriCentrali = poteri;
+            this.iPoterePrimario = primario;
 
             if (legalita == null) {
                 legalita = new Legalita(ref this.PotereCentralePrimario.refAllineamento, string.Empty);
@@ -332,11 +333,12 @@ namespace Zalmevo.GDR.DeD.DeD35
             }
             this.modLegalit\u00e0 = legalita;
             this.Quartieri = quartieri;
-            this.iPoterePrimario = primario;
 
             if (png == null)
             {
-                this.setPNG(tipo.TiraPNG());
+                // The rolled list is already expanded by level, so it is not passed to setPNG. The
+                // inhabitants are already stored, so a larger NPC count leaves Abitanti as it is.
+                this.PNG = tipo.TiraPNG(ref abitanti);
             } else
             {
                 this.PNG = png;
@@ -756,6 +758,10 @@ namespace Zalmevo.GDR.DeD.DeD35
                 sb.Append(this.PoteriCentrali[f].ToString());
             }
             foreach (Quartiere q in this.Quartieri) {
+                // Slots past the given districts stay null and are not written.
+                if (q == null) {
+                    continue;
+                }
                 sb.AppendLine();
                 // Each district line is written with the third character of Etichette.cUguaglianza
                 // in front, and Carica looks for '>' to find district lines.
@@ -2115,11 +2121,11 @@ namespace Zalmevo.GDR.DeD.DeD35
                 var png = this.TiraPNG(barbaro, monaco).ToList();
                 if ((abitanti - png.Count) > 0)
                 {
-                    // Fills the settlement with 1st-level characters per hundred inhabitants (91
+                    // Fills the settlement with 1st-level characters per hundred missing inhabitants (91
                     // popolani, 5 combattenti, 3 esperti, 0.5 adepti and 0.5 aristocratici). Any
                     // leftover becomes "Altro". These entries read like every other one, e.g.
                     // "Popolano di livello 1".
-                    int l = abitanti / 100;
+                    int l = (abitanti - png.Count) / 100;
                     string a = " " + "Di livello".ToLower() + " " + 1.ToString();
 
                     int j = l*91;
