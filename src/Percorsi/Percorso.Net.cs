@@ -150,11 +150,12 @@ namespace Zalmevo.Percorsi
 				// query text.
 				String QueryTemp = uri.Query.Substring(1);
 				var lstQueryTemp = new List<String[]>();
-				// Each pair is expected as a name and a value joined by cUguaglianza[0].
-				foreach (var Key in QueryTemp.Split(cPunteggiaturaExtra[5]))
+				// Each pair is expected as a name and a value joined by cUguaglianza[0]. Empty pairs
+				// are skipped and a name without a value gets an empty one.
+				foreach (var Key in QueryTemp.Split(new[] { cPunteggiaturaExtra[5] }, StringSplitOptions.RemoveEmptyEntries))
 				{
 					var Assoc = Key.Split(cUguaglianza[0]);
-					lstQueryTemp.Add(new String[] { Assoc[0], Assoc[1] });
+					lstQueryTemp.Add(new String[] { Assoc[0], Assoc.Length > 1 ? Assoc[1] : string.Empty });
 				}
 				Query = lstQueryTemp.ToArray();
 				lstQueryTemp.Clear();
@@ -167,10 +168,10 @@ namespace Zalmevo.Percorsi
 				if (FragmentsTemp.Contains(cPunteggiaturaExtra[5]))
 				{
 					var lstQueryTemp = new List<String[]>();
+					// A part without cUguaglianza[0] is kept as a one-element entry.
 					foreach (var Key in FragmentsTemp.Split(cPunteggiaturaExtra[5]))
 					{
-						var Assoc = Key.Split(cUguaglianza[0]);
-						lstQueryTemp.Add(new String[] { Assoc[0], Assoc[1] });
+						lstQueryTemp.Add(Key.Split(cUguaglianza[0]));
 					}
 					Fragments = lstQueryTemp.ToArray();
 				}
@@ -293,9 +294,9 @@ namespace Zalmevo.Percorsi
 			get => iPorta;
 			set
 			{
-				// A negative port is an error when there is no scheme or the scheme is file.
-				// Otherwise the port comes from PorteStandard, and a scheme missing from that
-				// table keeps the previous value.
+				// A negative port is an error when there is no scheme, and is kept as it is for the
+				// file scheme, which has no port. Otherwise the port comes from PorteStandard, and a
+				// scheme missing from that table keeps the previous value.
 				if (value < 0)
 				{
 					if (string.IsNullOrEmpty(Protocollo))
@@ -304,7 +305,7 @@ namespace Zalmevo.Percorsi
 					}
 					else if (Protocollo == Uri.UriSchemeFile)
 					{
-						throw new InvalidException(nameof(Porta));
+						iPorta = value;
 					}
 					else
 					{
@@ -380,7 +381,7 @@ namespace Zalmevo.Percorsi
 						{
 							for (Int32 i = 0; i < Fragments.Length; i++)
 							{
-								sbBuilder.Append(Fragments[i][0] + cUguaglianza[0].ToString() + Fragments[i][1]);
+								sbBuilder.Append(string.Join(cUguaglianza[0].ToString(), Fragments[i]));
 								if (i < Fragments.Length - 1)
 								{
 									sbBuilder.Append(cPunteggiaturaExtra[5].ToString());
@@ -526,7 +527,7 @@ namespace Zalmevo.Percorsi
 		{
 			// Form: two cSeparatore, the host, then cPunti[1] and the port unless the scheme is
 			// file, then the separator and the base path after its first separator.
-			StringBuilder sbString = new StringBuilder(cSeparatore.ToString() + cSeparatore.ToString() + Indirizzo.ToString());
+			StringBuilder sbString = new StringBuilder(cSeparatore.ToString() + cSeparatore.ToString() + Indirizzo);
 			if (!string.IsNullOrEmpty(Protocollo))
 				if (Protocollo.ToLower() != Uri.UriSchemeFile)
 					sbString.Append(cPunti[1].ToString() + Porta.ToString());
@@ -548,7 +549,7 @@ namespace Zalmevo.Percorsi
 		{
 			{Uri.UriSchemeHttp, 80},
 			{Uri.UriSchemeHttps, 443},
-			{Uri.UriSchemeFtp, 20},
+			{Uri.UriSchemeFtp, 21},
 			{Uri.UriSchemeMailto, 25},
 			{Uri.UriSchemeGopher, 70}
 		};
@@ -577,7 +578,7 @@ namespace Zalmevo.Percorsi
 				if (value == null)
 					throw new EmptyArrayException("Dominio");
 				Int32 Len = value.Length;
-				if (Len < 0)
+				if (Len < 1)
 					throw new EmptyArrayException("Dominio");
 
 				// Empty entries are skipped and the rest lower-cased. They are appended to any
@@ -589,7 +590,7 @@ namespace Zalmevo.Percorsi
 						lstDomini.Add(value[i].ToLower());
 					}
 				}
-				if (lstDomini.Count < 0)
+				if (lstDomini.Count < 1)
 					throw new EmptyArrayException("Dominio");
 			}
 		}
@@ -734,7 +735,7 @@ namespace Zalmevo.Percorsi
 			}
 			return sbUrl.Append(Estensione).ToString();
 		}
-		public override int GetHashCode() => base.GetHashCode();
+		public override int GetHashCode() => ToString().GetHashCode();
 		/// <summary>
 		/// Determina se lo specificato <see cref="Object" /> è uguale all'attuale <see cref="Url" />.
 		/// </summary>
@@ -744,11 +745,13 @@ namespace Zalmevo.Percorsi
 		{
 			if (url != null)
 			{
-				// Strings and Uri values are converted first. An unparsable string throws from the
-				// Url constructor instead of returning false.
+				// Strings and Uri values are converted first. A string that is not a url compares
+				// false.
 				if (url.GetType() == typeof(String))
 				{
-					url = new Url((String)url);
+					if (!isUrl((String)url, out Url urlTemp))
+						return false;
+					url = urlTemp;
 				}
 				if (url.GetType() == typeof(Uri))
 				{

@@ -70,6 +70,11 @@ namespace IncontriCasualiCittadini.Tests
             Assert.True(uri.Equals(new PercorsoRete("http://www.example.com/a/")));
             Assert.False(uri.Equals("http://www.example.com/b/"));
             Assert.True(uri.Equals(new Url("example.com")));
+
+            var file = new PercorsoRete(new Uri("file:///a/f.txt"));
+            Assert.Equal("f", file.File);
+            Assert.Equal(new Uri("file:///a/f.txt"), file.Uri);
+            Assert.Equal(new[] { new[] { "x", "" } }, new PercorsoRete(new Uri("http://www.example.com/?x")).Query);
         }
 
         [Fact]
