@@ -83,7 +83,7 @@ namespace Zalmevo.GDR.DeD
 				if (value.Length < 2)
 					throw new MissAxisComponentException();
 				// The law-chaos word comes first and the good-evil word second.
-				setAllienamento(value[0], value[1]);
+				setAllineamento(value[0], value[1]);
 			}
 		}
 		public Allineamento(bool? bene, bool? legge)
@@ -100,9 +100,9 @@ namespace Zalmevo.GDR.DeD
 			String[] cmp = allineamento.Split(' ');
 			if (cmp.Length < 2)
 				throw new MissAxisComponentException();
-			setAllienamento(cmp[0], cmp[1]);
+			setAllineamento(cmp[0], cmp[1]);
 		}
-		private void setAllienamento(String legge, String bene)
+		private void setAllineamento(String legge, String bene)
 		{
 			// Matching ignores case and surrounding spaces. "puro" counts as neutral on either
 			// axis.
