@@ -24,7 +24,7 @@ namespace IncontriCasualiCittadini.Tests
         [Fact]
         public void Carica_RestituisceCioCheToStringScrive()
         {
-            var tipo = new Insediamento.Tipo("Piccola citt\u00e0", 5001, 12000, 2, new Insediamento.Tipo.LimiteMonete(6000, 1500, 15000), 2, 4, 2, 3);
+            var tipo = new Insediamento.Tipo("Piccola città", 5001, 12000, 2, new Insediamento.Tipo.LimiteMonete(6000, 1500, 15000), 2, 4, 2, 3);
             var i = new Insediamento("Borgo franco", tipo, new Allineamento("Caotico buono"), abitanti: 5500, primario: 1);
             i.Attributo = string.Empty;
             i.CapoGuardie = "Capitano";
@@ -35,13 +35,13 @@ namespace IncontriCasualiCittadini.Tests
             Assert.Equal(string.Empty, caricato.Attributo);
             Assert.Equal("Capitano", caricato.CapoGuardie);
             Assert.Equal(3, caricato.TipoInsediamento.iIncontro);
-            Assert.Equal(i.modLegalit\u00e0, caricato.modLegalit\u00e0);
+            Assert.Equal(i.modLegalità, caricato.modLegalità);
             Assert.Equal(i.ToString(), caricato.ToString());
 
             // Fewer districts than the inhabitants call for, and a primary power other than the first.
             var poteri = new[] { new Insediamento.PotereCentrale(allineamento: new Allineamento(true, true)), new Insediamento.PotereCentrale(allineamento: new Allineamento(false, false)) };
             var pochi = new Insediamento(tipo: tipo, poteri: poteri, abitanti: 5500, quartieri: new[] { i.Quartieri[0] }, png: new[] { "Nessuno" }, primario: 1);
-            Assert.Equal("Caotico malvagio", pochi.modLegalit\u00e0.Allineamento.ToString());
+            Assert.Equal("Caotico malvagio", pochi.modLegalità.Allineamento.ToString());
             Assert.Equal(pochi, Insediamento.Carica(pochi.ToString()));
 
             var limite = new Insediamento.Tipo.LimiteMonete(6000, 1500, 15000);

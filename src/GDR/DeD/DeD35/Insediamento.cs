@@ -174,7 +174,7 @@ namespace Zalmevo.GDR.DeD.DeD35
         /// -Punteggio legalità
         /// -Imposizione della legge
         /// </remarks>
-        public Legalita modLegalit\u00e0
+        public Legalita modLegalità
         {
             get { return this.lLegalita; }
             set
@@ -331,7 +331,7 @@ namespace Zalmevo.GDR.DeD.DeD35
                     f += 1;
                 }
             }
-            this.modLegalit\u00e0 = legalita;
+            this.modLegalità = legalita;
             this.Quartieri = quartieri;
 
             if (png == null)
@@ -734,7 +734,7 @@ namespace Zalmevo.GDR.DeD.DeD35
             // indexes 0–3 read there.
             sb.AppendLine(this.Nome + Etichette.cSlash[2] + this.Allineamento.ToString() + Etichette.cSlash[2] + this.Attributo + Etichette.cSlash[2] + this.Abitanti.ToString() + Etichette.cSlash[2] + this.CapoGuardie);
             sb.AppendLine(this.TipoInsediamento.ToString());
-            sb.AppendLine(this.modLegalit\u00e0.ToString());
+            sb.AppendLine(this.modLegalità.ToString());
 
             // Each access to PNG builds a new array, so this loop copies the whole list twice per
             // entry. The result is the same, it only costs more work on large settlements.
@@ -1443,7 +1443,7 @@ namespace Zalmevo.GDR.DeD.DeD35
                     this.tTipo = value;
                 }
             }
-            /// <summary>Prosperit\u00e0 del quartiere</summary>
+            /// <summary>Prosperità del quartiere</summary>
             /// <exception cref="ArgumentNullException">String.IsNullOrEmpty()</exception>
             public string Prosperita {
                 get { return this.sProsperita; }
@@ -1775,8 +1775,8 @@ namespace Zalmevo.GDR.DeD.DeD35
                             new Tipo("Villaggio",             401,   900,    -1, new LimiteMonete(200),     1, 1, 1),
                             new Tipo("Piccolo paese",         901,   2000,   0,  new LimiteMonete(800),     1, 2, 1),
                             new Tipo("Grande paese",          2001,  5000,   1,  new LimiteMonete(3000),    1, 3, 1),
-                            new Tipo("Piccola citt\u00e0",    5001,  12000,  2,  new LimiteMonete(6000, 1500, 15000),     2, 4, 2),
-                            new Tipo("Grande citt\u00e0",     12001, 25000,  3,  new LimiteMonete(16000, 4000, 40000),     3, 5, 3),
+                            new Tipo("Piccola città",         5001,  12000,  2,  new LimiteMonete(6000, 1500, 15000),     2, 4, 2),
+                            new Tipo("Grande città",          12001, 25000,  3,  new LimiteMonete(16000, 4000, 40000),     3, 5, 3),
                             new Tipo("Metropoli",             25001, 0,      4,  new LimiteMonete(40000, 10000, 100000),     4, 6, 4)};
                 }
             }
