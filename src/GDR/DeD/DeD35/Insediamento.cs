@@ -358,10 +358,10 @@ namespace Zalmevo.GDR.DeD.DeD35
                 // Each entry must contain "di livello" in lower case followed by an integer. The
                 // class name ends one character before that marker, to drop the space in front of
                 // it; if the marker is missing, IndexOf gives -1 and Substring throws.
-                string s = altolivello[f].Substring(0, altolivello[f].IndexOf("Di livello".ToLower()) - 1);
+                string s = altolivello[f].Substring(0, altolivello[f].IndexOf(Comune.eDiLivello.ToLower()) - 1);
                 // Parses everything after the marker, leading space included, as the level.
                 // int.Parse accepts surrounding whitespace, so "Combattente di livello 8" gives 8.
-                int e = int.Parse(altolivello[f].Substring(altolivello[f].IndexOf("Di livello".ToLower()) + "Di livello".Length));
+                int e = int.Parse(altolivello[f].Substring(altolivello[f].IndexOf(Comune.eDiLivello.ToLower()) + Comune.eDiLivello.Length));
                 this.lstPNG.Add(altolivello[f]);
                 int y = 2;
                 // Halving starts from the given level, so the entry added above stays the single
@@ -371,7 +371,7 @@ namespace Zalmevo.GDR.DeD.DeD35
 
                 while (e > 0) {
                     for (int x = 0; x < y; x++) {
-                        this.lstPNG.Add(s + " " + "Di livello".ToLower() + " " + e.ToString());
+                        this.lstPNG.Add(s + " " + Comune.eDiLivello.ToLower() + " " + e.ToString());
                     }
                     e /= 2;
                     y *= 2;
@@ -393,7 +393,7 @@ namespace Zalmevo.GDR.DeD.DeD35
                 // i/100 is integer division done before the conversion to double, so d is always a
                 // whole number. For example 250 gives 2.0, not 2.5.
                 double d = i/100;
-                string a = (" ".ToString()) + ("Di livello".ToLower()) + (" ") + 1.ToString();
+                string a = " " + Comune.eDiLivello.ToLower() + " " + 1.ToString();
                 // Takes the whole part by splitting the decimal text on the first character of
                 // Etichette.cVirgole. This depends on the current culture's decimal separator
                 // matching that character. For d = 3, 3*0.5 = 1.5 gives one adept and one
@@ -1990,7 +1990,7 @@ namespace Zalmevo.GDR.DeD.DeD35
                 // gives 1+2+4+8 = 15 entries, level 5 gives 1 at 5, 2 at 2 and 4 at 1.
                 while (livello > 0) {
                     for (int f = 0; f < numero; f++) {
-                        png.Add(classe + s + "Di livello".ToLower() + s + livello.ToString());
+                        png.Add(classe + s + Comune.eDiLivello.ToLower() + s + livello.ToString());
                     }
                     livello /= 2;
                     numero *= 2;
@@ -2126,7 +2126,7 @@ namespace Zalmevo.GDR.DeD.DeD35
                     // leftover becomes "Altro". These entries read like every other one, e.g.
                     // "Popolano di livello 1".
                     int l = (abitanti - png.Count) / 100;
-                    string a = " " + "Di livello".ToLower() + " " + 1.ToString();
+                    string a = " " + Comune.eDiLivello.ToLower() + " " + 1.ToString();
 
                     int j = l*91;
                     for (int f = 0; f < j; f++)

@@ -18,7 +18,7 @@ namespace Zalmevo.GDR.DeD.DeD35.IncontriCasualiCittadini
         /// Writes the current texts in the fixed line order that Carica reads back. Keep both
         /// methods in step when adding a string.
         /// </summary>
-        public static myFile Salva(string lingua = "Italiano")
+        public static myFile Salva(string lingua = eItaliano)
         {
             // An empty language name falls back to eItaliano.
             if (string.IsNullOrEmpty(lingua)) { lingua = eItaliano; }
@@ -42,7 +42,7 @@ namespace Zalmevo.GDR.DeD.DeD35.IncontriCasualiCittadini
         /// Loads the texts for a language. If that file does not exist, it is first written from
         /// the built-in defaults and then read like any other file.
         /// </summary>
-        public static void Carica(string lingua = "Italiano")
+        public static void Carica(string lingua = eItaliano)
         {
             if (string.IsNullOrEmpty(lingua)) { lingua = eItaliano; }
             myFile current;
