@@ -136,7 +136,6 @@ namespace Zalmevo.Percorsi
 				}
 			}
 			Cartelle = lstCartelle.ToArray();
-			lstCartelle.Clear();
 
 			if (!string.IsNullOrEmpty(sFileEstensione[0]))
 				File = sFileEstensione[0];
@@ -158,7 +157,6 @@ namespace Zalmevo.Percorsi
 					lstQueryTemp.Add(new String[] { Assoc[0], Assoc.Length > 1 ? Assoc[1] : string.Empty });
 				}
 				Query = lstQueryTemp.ToArray();
-				lstQueryTemp.Clear();
 			}
 			if (!string.IsNullOrEmpty(uri.Fragment))
 			{
@@ -493,19 +491,19 @@ namespace Zalmevo.Percorsi
 				{
 					if (IP.IsIP(Indirizzo, out IP ipThis))
 					{
-						return ipThis.Equals((IP)indirizzo);
+						return ipThis.Equals(indirizzo);
 					}
 				}
 				if (indirizzo is Url)
 				{
 					if (Url.isUrl(Indirizzo, out Url urlThis))
 					{
-						return urlThis.Equals((Url)indirizzo);
+						return urlThis.Equals(indirizzo);
 					}
 				}
 				if (indirizzo is Uri)
 				{
-					return Uri.ToString() == ((Uri)indirizzo).ToString();
+					return Uri.ToString() == indirizzo.ToString();
 				}
 				// A PercorsoRete is matched by its Uri; any other Percorso by its string form.
 				if (indirizzo is PercorsoRete)
@@ -514,7 +512,7 @@ namespace Zalmevo.Percorsi
 				}
 				if (indirizzo is Percorso)
 				{
-					return base.ToString() == ((Percorso)indirizzo).ToString();
+					return base.ToString() == indirizzo.ToString();
 				}
 			}
 			return false;

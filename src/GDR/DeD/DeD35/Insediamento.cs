@@ -303,7 +303,7 @@ namespace Zalmevo.GDR.DeD.DeD35
             if (primario < 0) {
                 primario = 0;
             }
-            if ((primario >= poteri.Length)) {
+            if (primario >= poteri.Length) {
                 primario = 0;
             }
 
@@ -736,11 +736,11 @@ namespace Zalmevo.GDR.DeD.DeD35
             sb.AppendLine(this.TipoInsediamento.ToString());
             sb.AppendLine(this.modLegalità.ToString());
 
-            // Each access to PNG builds a new array, so this loop copies the whole list twice per
+            // Each access to PNG builds a new array, so this loop copies the whole list once per
             // entry. The result is the same, it only costs more work on large settlements.
             int h = this.PNG.Length;
             for (int f = 0; f < h; f++) {
-                sb.Append(this.PNG[f].ToString());
+                sb.Append(this.PNG[f]);
                 if (f < (h - 1)) {
                     sb.Append(Etichette.cSlash[2]);
                 }

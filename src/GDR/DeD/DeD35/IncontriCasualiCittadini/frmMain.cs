@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Zalmevo.GDR.DeD.DeD35.IncontriCasualiCittadini.Properties;
 
 namespace Zalmevo.GDR.DeD.DeD35.IncontriCasualiCittadini
 {
