@@ -165,13 +165,13 @@ namespace Zalmevo.Percorsi
 				// entry. The Uri getter writes that shape back unchanged.
 				if (FragmentsTemp.Contains(cPunteggiaturaExtra[5]))
 				{
-					var lstQueryTemp = new List<String[]>();
+					var lstFragmentsTemp = new List<String[]>();
 					// A part without cUguaglianza[0] is kept as a one-element entry.
 					foreach (var Key in FragmentsTemp.Split(cPunteggiaturaExtra[5]))
 					{
-						lstQueryTemp.Add(Key.Split(cUguaglianza[0]));
+						lstFragmentsTemp.Add(Key.Split(cUguaglianza[0]));
 					}
-					Fragments = lstQueryTemp.ToArray();
+					Fragments = lstFragmentsTemp.ToArray();
 				}
 				else
 				{
@@ -683,9 +683,9 @@ namespace Zalmevo.Percorsi
 					if (ss.Length > 1)
 					{
 						// A leading www label is skipped and not stored as a domain.
-						Int32 WWW = 0;
-						if (ss[WWW] == Url.WWW)
-							WWW++;
+						Int32 inizio = 0;
+						if (ss[inizio] == WWW)
+							inizio++;
 						// Anything after cPunti[1] in the last label is cut off. That label
 						// becomes the extension and must be 2 to 63 characters long.
 						ss[ss.Length - 1] = ss.Last().Split(cPunti[1])[0];
@@ -697,7 +697,7 @@ namespace Zalmevo.Percorsi
 						Int32 n = ss.Length;
 						// The labels between the optional www and the extension become the
 						// domains. At least one is required.
-						for (Int32 i = WWW; i < n - 1; i++)
+						for (Int32 i = inizio; i < n - 1; i++)
 						{
 							if (!string.IsNullOrEmpty(ss[i]))
 							{

@@ -511,17 +511,17 @@ namespace Zalmevo.GDR.DeD.DeD35
         #region Load&save
 
         /// <summary>Carica un nuovo insediamento</summary>
-        /// <param name="quartiere">Insediamento serializzato</param>
+        /// <param name="insediamento">Insediamento serializzato</param>
         /// <exception cref="ArgumentNullException">String.IsNullOrEmpty</exception>
-        public static Insediamento Carica(string quartiere)
+        public static Insediamento Carica(string insediamento)
         {
-            if (string.IsNullOrEmpty(quartiere)) {
-                throw new ArgumentNullException("quartiere");
+            if (string.IsNullOrEmpty(insediamento)) {
+                throw new ArgumentNullException(nameof(insediamento));
             }
 
             // Drops carriage returns, so files saved with either Windows or Unix line endings
             // split into the same lines.
-            return Carica(quartiere.Replace('\r'.ToString(), string.Empty).Split('\n'));
+            return Carica(insediamento.Replace('\r'.ToString(), string.Empty).Split('\n'));
         }
         /// <summary>Carica un nuovo insediamento</summary>
         /// <param name="insediamento">Insediamento serializzato</param>
