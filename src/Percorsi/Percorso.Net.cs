@@ -24,7 +24,7 @@ namespace Zalmevo.Percorsi
 		/// <param name="estensione">Stringa dell'estensione del file di destinazione di questo percorso.</param>
 		/// <param name="protocollo">Stringa del protocollo indicato nell'<see cref="Uri" />.</param>
 		/// <param name="porta">Intero che indica la porta indicata dall'<see cref="Uri" />.</param>
-		/// <param name="query">Matrice di stringhe indicante i valori dopo il <see cref="Separatore" "?" />.</param>
+		/// <param name="query">Matrice di stringhe indicante i valori dopo il <see cref="Separatore" /> "?".</param>
 		/// <param name="fragments">Matrice di stringhe indicante i valori dopo il #<see cref="Separatore" /> o il "&#35;".</param>
 		/// <param name="separatore">Il valore <see cref="Char" /> del separatore di cartelle di questo percorso.</param>
 		/// <param name="utente">Stringa dell'utente indicato nell'<see cref="Uri" />.</param>
@@ -88,7 +88,7 @@ namespace Zalmevo.Percorsi
 		/// </summary>
 		/// <param name="uri">Un'istanza della classe <see cref="Uri" />.</param>
 		/// <param name="separatore">Il valore <see cref="Char" /> del separatore di cartelle di questo percorso.</param>
-		/// <exception cref="ArgumentNullException"><paramref name="uri" /> è <see cref="Nothing" />.</exception>
+		/// <exception cref="ArgumentNullException"><paramref name="uri" /> è <see langword="null" />.</exception>
 		public PercorsoRete(Uri uri, Char separatore = '/') : base(separatore)
 		{
 			if (uri == null)
@@ -200,7 +200,7 @@ namespace Zalmevo.Percorsi
 		/// <param name="estensione">Stringa dell'estensione del file di destinazione di questo percorso.</param>
 		/// <param name="protocollo">Stringa del protocollo indicato nell'<see cref="Uri" />.</param>
 		/// <param name="porta">Intero che indica la porta indicata dall'<see cref="Uri" />.</param>
-		/// <param name="query">Matrice di stringhe indicante i valori dopo il <see cref="Separatore" "?" />.</param>
+		/// <param name="query">Matrice di stringhe indicante i valori dopo il <see cref="Separatore" /> "?".</param>
 		/// <param name="fragments">Matrice di stringhe indicante i valori dopo il #<see cref="Separatore" /> o il "&#35;".</param>
 		/// <param name="separatore">Il valore <see cref="Char" /> del separatore di cartelle di questo percorso.</param>
 		/// <param name="utente">Stringa dell'utente indicato nell'<see cref="Uri" />.</param>
@@ -224,7 +224,7 @@ namespace Zalmevo.Percorsi
 		/// <param name="estensione">Stringa dell'estensione del file di destinazione di questo percorso.</param>
 		/// <param name="protocollo">Stringa del protocollo indicato nell'<see cref="Uri" />.</param>
 		/// <param name="porta">Intero che indica la porta indicata dall'<see cref="Uri" />.</param>
-		/// <param name="query">Matrice di stringhe indicante i valori dopo il <see cref="Separatore" "?" />.</param>
+		/// <param name="query">Matrice di stringhe indicante i valori dopo il <see cref="Separatore" /> "?".</param>
 		/// <param name="fragments">Matrice di stringhe indicante i valori dopo il #<see cref="Separatore" /> o il "&#35;".</param>
 		/// <param name="separatore">Il valore <see cref="Char" /> del separatore di cartelle di questo percorso.</param>
 		/// <param name="utente">Stringa dell'utente indicato nell'<see cref="Uri" />.</param>
@@ -242,7 +242,7 @@ namespace Zalmevo.Percorsi
 		/// Inizializza un'istanza della classe <see cref="PercorsoRete" />.
 		/// </summary>
 		/// <param name="percorso">Stringa contenente un percorso dati.</param>
-		/// <exception cref="ArgumentNullException"><paramref name="percorso" /> è <see cref="Nothing" />.</exception>
+		/// <exception cref="ArgumentNullException"><paramref name="percorso" /> è <see langword="null" />.</exception>
 		/// <exception cref="InvalidException">Non è un percorso dati valido.</exception>
 		public PercorsoRete(String percorso) : base(cSlash[1])
 		{
@@ -471,7 +471,7 @@ namespace Zalmevo.Percorsi
 		/// Determina se lo specificato <see cref="Object" /> è uguale all'attuale <see cref="PercorsoRete" />.
 		/// </summary>
 		/// <param name="indirizzo">L'<see cref="Object" /> da confrontare con l'attuale <see cref="PercorsoRete" />.</param>
-		/// <returns><see cref="true" /> se lo specificato <see cref="Object" /> è uguale all'attuale <see cref="PercorsoRete" />; altrimenti, <see cref="false" />.</returns>
+		/// <returns><see langword="true" /> se lo specificato <see cref="Object" /> è uguale all'attuale <see cref="PercorsoRete" />; altrimenti, <see langword="false" />.</returns>
 		public override bool Equals(Object indirizzo)
 		{
 			// Strings are parsed into a Percorso first. If parsing fails, the string falls through
@@ -553,19 +553,19 @@ namespace Zalmevo.Percorsi
 		};
 	}
 	/// <summary>
-	/// Contiene informazioni in formato <see cref="Stringa" />.
+	/// Contiene informazioni in formato <see cref="String" />.
 	/// </summary>
 	public class Url
 	{
 		/// <summary>
-		/// <see cref="Stringa" /> di <see cref="Dominio" /> WWW.
+		/// <see cref="String" /> di <see cref="Dominio" /> WWW.
 		/// </summary>
 		public const string WWW = "www";
 		List<string> lstDomini { get; } = new List<string>();
 		/// <summary>
-		/// Array di <see cref="Stringa" /> di domini dell'<see cref="Host" />.
+		/// Array di <see cref="String" /> di domini dell'<see cref="Host" />.
 		/// </summary>
-		/// <exception cref="EmptyArrayException"><paramref name="value" /> è <see cref="Nothing" />.</exception>
+		/// <exception cref="EmptyArrayException"><paramref name="value" /> è <see langword="null" />.</exception>
 		/// <exception cref="EmptyArrayException"><paramref name="value" /> è vuoto.</exception>
 		public string[] Dominio
 		{
@@ -596,7 +596,7 @@ namespace Zalmevo.Percorsi
 		/// <summary>
 		/// Estensione del'<see cref="Host" />.
 		/// </summary>
-		/// <exception cref="ArgumentNullException">Estensione è <see cref="Nothing" />.</exception>
+		/// <exception cref="ArgumentNullException">Estensione è <see langword="null" />.</exception>
 		public string Estensione
 		{
 			get => sEstensione;
@@ -621,9 +621,9 @@ namespace Zalmevo.Percorsi
 		/// <summary>
 		/// Inizializza un'istanza della classe <see cref="Url" /> dello specificato <paramref name="domini" /> e <paramref name="estensione" />.
 		/// </summary>
-		/// <param name="domini">Array di <see cref="Stringa" /> dei domini dell'attuale <see cref="Host" />.</param>
-		/// <exception cref="ArgumentNullException">Stringa dell'estensione è <see cref="Nothing" />.</exception>
-		/// <exception cref="EmptyArrayException">Array dei domini è <see cref="Nothing" /> oppure non dispone di <see cref="Stringa" />.</exception>
+		/// <param name="domini">Array di <see cref="String" /> dei domini dell'attuale <see cref="Host" />.</param>
+		/// <exception cref="ArgumentNullException">Stringa dell'estensione è <see langword="null" />.</exception>
+		/// <exception cref="EmptyArrayException">Array dei domini è <see langword="null" /> oppure non dispone di <see cref="String" />.</exception>
 		public Url(string[] domini, string estensione)
 		{
 			// Order matters: the Estensione setter checks Dominio.
@@ -631,16 +631,16 @@ namespace Zalmevo.Percorsi
 			Estensione = estensione;
 		}
 		/// <summary>
-		/// Inizializza un'istanza della classe <see cref="Url" /> dello specificato <paramref name="url" /> di tipo <see cref="Uri" />.
+		/// Inizializza un'istanza della classe <see cref="Url" /> dello specificato <paramref name="uri" /> di tipo <see cref="Uri" />.
 		/// </summary>
 		/// <param name="uri">Un'istanza della classe <see cref="Uri" />.</param>
-		/// <exception cref="InvalidUrlException">Non è un url &#34;www.x.y&#34;.</exception>
+		/// <exception cref="InvalidException">Non è un url &#34;www.x.y&#34;.</exception>
 		public Url(Uri uri) : this(uri.Host) { }
 		/// <summary>
 		/// Inizializza un'istanza della classe <see cref="Url" /> dello specificato <paramref name="url" /> di tipo <see cref="Uri" />.
 		/// </summary>
 		/// <param name="url">Stringa di un percorso per un url &#34;www.x.y&#34;.</param>
-		/// <exception cref="InvalidUrlException"><paramref name="url" /> non è un url &#34;www.x.y&#34;.</exception>
+		/// <exception cref="InvalidException"><paramref name="url" /> non è un url &#34;www.x.y&#34;.</exception>
 		public Url(string url)
 		{
 			if (isUrl(url, out Url urlTemp))
@@ -660,7 +660,7 @@ namespace Zalmevo.Percorsi
 		/// <summary>
 		/// Determina se lo specificato <see cref="Url" /> è un <see cref="Url" />.
 		/// </summary>
-		/// <param name="Stringa">Una <see cref="Stringa" />.</param>
+		/// <param name="Stringa">Una <see cref="String" />.</param>
 		/// <param name="url">Un'istanza della classe <see cref="Url" />.</param>
 		public static bool isUrl(string Stringa, out Url url)
 		{
@@ -738,7 +738,7 @@ namespace Zalmevo.Percorsi
 		/// Determina se lo specificato <see cref="Object" /> è uguale all'attuale <see cref="Url" />.
 		/// </summary>
 		/// <param name="url">L'<see cref="Object" /> da confrontare con l'attuale <see cref="Url" />.</param>
-		/// <returns><see cref="true" /> se lo specificato <see cref="Object" /> è uguale all'attuale <see cref="Url" />; altrimenti, <see cref="false" />.</returns>
+		/// <returns><see langword="true" /> se lo specificato <see cref="Object" /> è uguale all'attuale <see cref="Url" />; altrimenti, <see langword="false" />.</returns>
 		public override bool Equals(Object url)
 		{
 			if (url != null)
